@@ -1,0 +1,98 @@
+namespace TH
+{
+    public enum NetErrorCode
+    {
+        /// <summary>
+        /// Zero means success, and every other value is a failure code.
+        /// </summary>
+        ERR_SUCCESSED = 0,
+        ERR_FAILED = 1,
+
+        /// <summary>
+        /// Account auth failures take 2 to 12 and session auth failures take 13 to 19. The numbers
+        /// are explicit, so existing ones must never shift.
+        /// </summary>
+        ERR_ACCOUNT_AUTH_INVALID_ARGUMENT = 2,
+        ERR_ACCOUNT_AUTH_INVALID_USERNAME = 3,
+        ERR_ACCOUNT_AUTH_INVALID_PASSWORD = 4,
+        ERR_ACCOUNT_AUTH_INVALID_SIGN = 5,
+        ERR_ACCOUNT_AUTH_UNKNOWN_ACCOUNT = 6,
+        ERR_ACCOUNT_AUTH_INCORRECT_PASSWORD = 7,
+        ERR_ACCOUNT_AUTH_NOT_ACTIVATED = 8,
+        ERR_ACCOUNT_AUTH_ACCOUNT_BANNED = 9,
+        ERR_ACCOUNT_AUTH_DEFAULT = 10,
+        ERR_ACCOUNT_AUTH_INVALID_FIELDS = 11,
+        ERR_ACCOUNT_AUTH_UNKNOWN = 12,
+        ERR_SESSION_AUTH_VERSION_NOT_MATCH = 13,
+        ERR_SESSION_AUTH_INVALID_SIGN = 14,
+        ERR_SESSION_AUTH_TIMEOUT = 15,
+        ERR_SESSION_AUTH_NO_ADBS = 16,
+        ERR_SESSION_AUTH_ACCOUNT_ACTIVATE_FAIL = 17,
+        ERR_SESSION_AUTH_ACCOUNT_BANNED = 18,
+        ERR_SESSION_AUTH_NO_WS = 19,
+
+        /// <summary>
+        /// Player session codes take 20 to 22 and battle queue codes take 23 to 27, followed by
+        /// player creation at 28 and 29.
+        /// </summary>
+        ERR_PLAYER_KICKED_NEW_PLAYER_LOGIN = 20,
+        ERR_PLAYER_KICKED_BY_SYSTEM = 21,
+        ERR_PLAYER_LOGIN_VERIFY_FAILED = 22,
+
+        ERR_JOIN_BATTLE_QUEUE_NO_QS = 23,
+        ERR_ALREADY_IN_BATTLE_QUEUE = 24,
+        ERR_LEAVE_BATTLE_QUEUE_NO_QS = 25,
+        ERR_NOT_IN_BATTLE_QUEUE = 26,
+        ERR_JOIN_BATTLE_VERIFY_FAILED = 27,
+
+        ERR_PLAYER_ALREADY_EXIST = 28,
+        ERR_PLAYER_NOT_CREATED_YET = 29,
+
+        ERR_PLAYER_OFFLINE = 30,
+        ERR_PLAYER_NOT_EXIST = 31,
+		/// <summary>
+		/// Social codes take 30 to 34, platoon codes 35 to 37, and company codes 38 to 57.
+		/// </summary>
+		ERR_FRIEND_HAS_EXIST = 32,
+		ERR_IGNORED_HAS_EXIST = 33,
+		ERR_PLAYER_OWN = 34,
+		
+        ERR_PLATOON_FULL = 35,
+		ERR_PLATOON_HAS = 36,
+		ERR_PLATOON_NOT_IDLE = 37,
+		
+        ERR_COMPANY_NOT_IN_COMPANY = 38,
+        ERR_COMPANY_APPLICATION_TOO_MANY = 39,
+        ERR_COMPANY_APPLICATION_INSUFFICIENT_RANK = 40,
+        ERR_COMPANY_APPLICATION_EXPIRED = 41,
+        ERR_COMPANY_NOT_EXIST = 42,
+        ERR_COMPANY_CREATION_ALREADY_IN_COMPANY = 43,
+        ERR_COMPANY_CREATION_INSUFFICIENT_RANK = 44,
+        ERR_COMPANY_CREATION_INSUFFICIENT_SILVER = 45,
+        ERR_COMPANY_CREATION_INSUFFICIENT_GOLD = 46,
+        ERR_COMPANY_CREATION_ILLEGAL_CHARACTER = 47,
+        ERR_COMPANY_CREATION_EMPTY_NAME = 48,
+        ERR_COMPANY_CREATION_NAME_TOO_SHORT = 49,
+        ERR_COMPANY_CREATION_NAME_OCCUPIED = 50,
+        ERR_COMPANY_MEMBER_ADD_ALREADY_IN_ANOTHER_COMPANY = 51,
+        ERR_COMPANY_MEMBER_ADD_LIMIT_REACHED = 52,
+        ERR_COMPANY_DISMISS_MORE_THAN_ONE_MEMBER = 53,
+        ERR_COMPANY_PROMOTE_MEMBER_TOO_MANY_VICECOMMANDERS = 54,
+        ERR_COMPANY_INVITE_PLAYER_NOT_FOUND = 55,
+        ERR_COMPANY_INVITE_PLAYER_OFFLINE = 56,
+        ERR_COMPANY_INVITE_PLAYER_BUSY = 57,
+
+		ERR_LADDER_NOT_EXIST = 58,
+		
+		ERR_AUCTION_NOT_EXIST = 59,
+		
+		ERR_REDEEM_CODE_NOT_EXIST = 60,
+		ERR_REDEEM_ALREADY_REDEEMED_CODE = 61,
+		ERR_REDEEM_ALREADY_REDEEMED_KIND = 62,
+		ERR_REDEEM_INCOMPATIBLE_KIND = 63,
+		/// <summary>
+		/// The codes run without gaps up to 64; add new ones after this value.
+		/// </summary>
+		ERR_REDEEM_NOT_ENOUGH_BARRACK_SLOT = 64
+    }
+}
