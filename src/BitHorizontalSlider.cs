@@ -93,7 +93,7 @@ public class BitHorizontalSlider : BitControl
 		{
             // While hovered, the IMGUI slider handles input; in Int mode the value is truncated
             // before being passed in.
-            float outValue = ValueType == Bitverse.Unity.Gui.ValueType.Int ? GUI.HorizontalSlider( Position, (int)Value, Min, Max, Style !=null ? Style : this.DefaultStyle, _thumbStyle !=null ? _thumbStyle : GUI.skin.horizontalSliderThumb ) : GUI.HorizontalSlider( Position, Value, Min, Max, Style !=null ? Style : this.DefaultStyle, _thumbStyle !=null ? _thumbStyle : GUI.skin.horizontalSliderThumb );
+            float outValue = ValueType == Bitverse.Unity.Gui.ValueType.Integer ? GUI.HorizontalSlider( Position, (int)Value, Min, Max, Style !=null ? Style : this.DefaultStyle, _thumbStyle !=null ? _thumbStyle : GUI.skin.horizontalSliderThumb ) : GUI.HorizontalSlider( Position, Value, Min, Max, Style !=null ? Style : this.DefaultStyle, _thumbStyle !=null ? _thumbStyle : GUI.skin.horizontalSliderThumb );
 
             // A drag changes Value and raises ValueChanged only when the mouse is enabled.
             if (MouseEnabled && outValue != Value)
@@ -105,7 +105,7 @@ public class BitHorizontalSlider : BitControl
 		{
             // Thumb offset is the value's fraction of the range times the track width left after
             // the thumb: Min 0, Max 100, Value 25, width 220, thumb 20 gives 50.
-            float hAmount = ValueType == Bitverse.Unity.Gui.ValueType.Int ? ((int)Value - (float)Min) / (Max - (float)Min) * (Position.width - (_thumbStyle != null ? _thumbStyle : GUI.skin.horizontalSliderThumb).normal.background.width) : (Value - (float)Min) / (Max - (float)Min) * (Position.width - (_thumbStyle != null ? _thumbStyle : GUI.skin.horizontalSliderThumb).normal.background.width);
+            float hAmount = ValueType == Bitverse.Unity.Gui.ValueType.Integer ? ((int)Value - (float)Min) / (Max - (float)Min) * (Position.width - (_thumbStyle != null ? _thumbStyle : GUI.skin.horizontalSliderThumb).normal.background.width) : (Value - (float)Min) / (Max - (float)Min) * (Position.width - (_thumbStyle != null ? _thumbStyle : GUI.skin.horizontalSliderThumb).normal.background.width);
 
             Rect scaledInitialPosition = this.Position;
 			scaledInitialPosition.x += hAmount;

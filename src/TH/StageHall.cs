@@ -438,7 +438,7 @@ namespace TH
         /// </summary>
         protected void UpdateWaitingPlayerInfo()
         {
-            if (LocalPlayer.Instance.GetState() != PlayerState.PS_NULL &&
+            if (LocalPlayer.Instance.GetState() != PlayerState.PS_NONE &&
                 LocalPlayer.Instance.GetState() != PlayerState.PS_UNINITIALIZED &&
                 LocalPlayer.Instance.GetState() != PlayerState.PS_AUTHENTICATED)
             {
@@ -494,7 +494,7 @@ namespace TH
                     guide.RefreshGuideUI();
                 }
                 // 提示开始
-                if (LocalPlayer.Instance.GetHint().CalculateHintType() != HintType.HT_NONE)
+                if (LocalPlayer.Instance.GetHint().CalculateHintType() != HintType.HT_INVALID)
                 {
                     GUIEntityHint hint = GUISystem.Instance.AddEntity<GUIEntityHint>();
                     hint.RefreshHintUI();
@@ -839,7 +839,7 @@ namespace TH
                 return;
             }
 
-            if (LocalPlayer.Instance.GetHint().CalculateHintType() != HintType.HT_NONE)
+            if (LocalPlayer.Instance.GetHint().CalculateHintType() != HintType.HT_INVALID)
             {
                 // Reuse an open hint panel rather than adding a second one.
                 GUIEntityHint hint = GUISystem.Instance.GetEntity<GUIEntityHint>();
