@@ -32,6 +32,8 @@ namespace TH
     // 모듈업글
     public class ModuleUpgradeData
     {
+        public ushort mTankGrade; // key: grade of the tank the module is mounted on
+        public ushort mModuleGrade; // key: module grade reached by the upgrade
         public ulong mSilver; // 가격
     }
 
@@ -305,5 +307,91 @@ namespace TH
     {
         public ushort mLevel;
         public ulong mReputation;
+    }
+
+    // tank: the base stats are the TankStats fields of the same names, before the tanker's
+    // TankStatsModifier is applied
+    public class TankData
+    {
+        public uint mKind;
+        public ushort mGrade;
+        public uint[] mAmmo = new uint[(int)Defines.MAX_AMMO_TYPE]; // ammo kinds, one per ammo type
+        public float mMinTurretYaw; // degrees, signed
+        public float mMaxTurretYaw;
+        public float mMinGunPitch;
+        public float mMaxGunPitch;
+        public float mGunPitchSpeed; // degrees per second
+
+        public float mMaxForwardSpeed;
+        public float mMaxBackSpeed;
+        public float mTurnSpeed;
+        public float mEngineForwardPower;
+        public float mEngineBackPower;
+        public float mTurnAccel;
+        public float mTurretYawSpeed;
+        public float mMaxShellSpread;
+        public float mMinShellSpread;
+        public float mShellSpreadDecreaseSpeed;
+        public float mMaxMoveShellSpread;
+        public float mMaxTurnShellSpread;
+        public float mMaxTurretYawShellSpread;
+        public float mViewRange;
+        public uint mMaxHealth;
+        public float mHullFrontArmor;
+        public float mHullSidesArmor;
+        public float mHullRearArmor;
+        public float mTurretFrontArmor;
+        public float mTurretSidesArmor;
+        public float mTurretRearArmor;
+        public float mCriticalChance;
+        public float mReloadTime;
+        public float mExperienceBonus;
+        public float mSilverBonus;
+    }
+
+    // tank visual
+    public class TankVisualData
+    {
+        public uint mKind; // tank kind
+        public uint mDefaultExterior; // exterior kind used when none is chosen
+        public uint mDefaultBadge; // badge kind used when none is chosen
+        public float mTrackTraceWidth;
+        public float mTrackTraceFadeSpeed;
+    }
+
+    // server
+    public class ServerData
+    {
+        public uint mKind;
+        public string mName;
+        public string mAddress;
+        public ushort mPort;
+    }
+
+    // text shown to the player
+    public class StringData
+    {
+        public TextKind mKind;
+        public string mText;
+    }
+
+    // map
+    public class MapData
+    {
+        public uint mKind;
+        public string mName;
+    }
+
+    // blocked word
+    public class BlockedTextData
+    {
+        public string mText;
+    }
+
+    // company skill
+    public class CompanySkillData
+    {
+        public uint mKind;
+        public string mName;
     }
 }
