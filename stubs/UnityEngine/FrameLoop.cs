@@ -20,6 +20,7 @@ namespace UnityEngine
         public static void RunFrame(float deltaTime)
         {
             Time.deltaTime = deltaTime;
+            GUI.BeginFrame();
             foreach (MonoBehaviour b in Live())
             {
                 if (!b.mStarted)

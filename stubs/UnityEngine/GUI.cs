@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: the immediate-mode GUI (skin, styles, content, events).
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -13,16 +14,83 @@ namespace UnityEngine
         public static Color color { get { return sColor; } set { sColor = value; } }
         public static Matrix4x4 matrix { get { return sMatrix; } set { sMatrix = value; } }
 
-        /// <summary>With no input the value comes back unchanged.</summary>
+        /// <summary>What the frame drew, in order; the player and tests read it.</summary>
+        public static readonly List<GUIDrawCall> drawn = new List<GUIDrawCall>();
+
+        /// <summary>Called by the frame loop: an empty record and the default colour and matrix.</summary>
+        internal static void BeginFrame()
+        {
+            drawn.Clear();
+            sColor = Color.white;
+            sMatrix = Matrix4x4.identity;
+        }
+
+        /// <summary>Records a draw, on repaint only, as Unity paints only then.</summary>
+        internal static void Record(GUIStyle style, Texture texture, Rect position, string text, Color color)
+        {
+            if (Event.current.type != EventType.Repaint)
+            {
+                return;
+            }
+            GUIDrawCall call = new GUIDrawCall();
+            call.style = style;
+            call.texture = texture;
+            call.position = position;
+            call.text = text;
+            call.color = new Color(color.r * sColor.r, color.g * sColor.g, color.b * sColor.b, color.a * sColor.a);
+            call.matrix = sMatrix;
+            drawn.Add(call);
+        }
+
+        /// <summary>
+        /// A mouse press or drag inside the rect moves the thumb's centre to the mouse: the value is the
+        /// mouse's fraction of the track (the rect less the thumb's width). With no input the value
+        /// comes back unchanged.
+        /// </summary>
         public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue, GUIStyle slider, GUIStyle thumb)
         {
+            Event e = Event.current;
+            float thumbWidth = thumb.normal.background != null ? thumb.normal.background.width : 0;
+            if ((e.type == EventType.MouseDown || e.type == EventType.MouseDrag) && position.Contains(e.mousePosition))
+            {
+                float t = Mathf.Clamp01((e.mousePosition.x - position.x - thumbWidth * 0.5f) / (position.width - thumbWidth));
+                value = leftValue + t * (rightValue - leftValue);
+            }
+            slider.Draw(position, new GUIContent(), false, false, false, false);
+            Rect r = position;
+            r.x += (value - leftValue) / (rightValue - leftValue) * (position.width - thumbWidth);
+            thumb.Draw(r, new GUIContent(), false, false, false, false);
             return value;
         }
 
-        /// <summary>A null texture is accepted and draws nothing.</summary>
+        /// <summary>A null texture is accepted and recorded.</summary>
         public static void DrawTexture(Rect position, Texture image)
         {
+            Record(null, image, position, null, Color.white);
         }
+
+        /// <summary>Records the scroll view's frame; with no input the scroll position comes back unchanged.</summary>
+        public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical)
+        {
+            skin.scrollView.Draw(position, new GUIContent(), false, false, false, false);
+            return scrollPosition;
+        }
+
+        public static void EndScrollView()
+        {
+        }
+    }
+
+    /// <summary>One entry of the draw record: a style's draw (with its text) or a texture's.</summary>
+    public sealed class GUIDrawCall
+    {
+        public GUIStyle style;
+        public Texture texture;
+        public Rect position;
+        public string text;
+        /// <summary>The text colour (white for a texture) tinted by GUI.color.</summary>
+        public Color color;
+        public Matrix4x4 matrix;
     }
 
     public class GUIUtility
@@ -127,6 +195,7 @@ namespace UnityEngine
 
         public void Draw(Rect position, GUIContent content, bool isHover, bool isActive, bool on, bool hasKeyboardFocus)
         {
+            GUI.Record(this, content.image, position, content.text, mNormal.textColor);
         }
     }
 
