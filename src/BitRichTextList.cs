@@ -435,7 +435,7 @@ public class BitRichTextList : AbstractBitList
 
     public void RemoveLine(int index)
     {
-        _textLineList.RemoveAt(0);
+        _textLineList.RemoveAt(index);
     }
 
     /// <summary>

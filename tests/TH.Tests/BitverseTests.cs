@@ -224,6 +224,8 @@ namespace TH.Tests
             BitRichTextList list = List(100, 60);
             Assert.True(list.AddText(Long, Color.black, null, true, false));
             Assert.Equal("0,0:abcdefghijklmno 0,13:pqrstuvwxyzABCD 0,26:EFGHIJKLMN", Layout(list));
+            list.RemoveLine(1);
+            Assert.Equal("0,0:abcdefghijklmno 0,13:EFGHIJKLMN", Layout(list));
         }
 
         [Fact]
