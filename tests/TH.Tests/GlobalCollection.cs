@@ -1,0 +1,6 @@
+using Xunit;
+
+namespace TH.Tests
+{
+    [CollectionDefinition("Global", DisableParallelization = true)] public class GlobalCollection {}
+}
