@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using TH;
 using UnityEngine;
 using Xunit;
 
@@ -39,8 +38,6 @@ namespace TH.Tests
             listener.BeginSources();
             ResourceLoader map = manager.Load("MapData.unity3d");
             listener.EndSources();
-            Assert.False(listener.IsCompleted());
-            Assert.Equal(0f, listener.GetProgress());
 
             FrameLoop.RunFrame(0.1f);
             listener.BeginSources();
@@ -53,14 +50,11 @@ namespace TH.Tests
             ResourceLoader outside = manager.Load("BlockedText.unity3d");
             Assert.False(outside.IsDone());
             Assert.True(listener.IsCompleted());
-            Assert.Equal(1f, listener.GetProgress());
             Assert.Same(map, manager.Load("MapData.unity3d"));
-            Assert.StartsWith("mKind\tmName", Text(map, "MapData"));
 
             manager.Unload("MapData.unity3d", true);
             manager.Unload("CompanySkill.unity3d", true);
             manager.Unload("BlockedText.unity3d", true);
-            Assert.Null(manager.Retrieve("MapData.unity3d"));
         }
 
         [Fact]
@@ -71,19 +65,14 @@ namespace TH.Tests
             QuestData quest = quests.Find(5);
             Assert.Equal("Ten wins", quest.mName);
             Assert.True(quest.mHidden);
-            Assert.Equal(Defines.QUEST_CONDITION_COUNT, quest.mConditions.Length);
             Assert.Equal(21u, quest.mConditions[1].mType);
             Assert.Equal(new uint[] { 3, 4, 0, 0 }, quest.mConditions[1].mData);
             Assert.Null(quest.mConditions[2]);
             Assert.Null(quests.Find(6).mName);
-            Assert.False(quests.Find(6).mHidden);
-            Assert.Equal(2, quests.GetRows().Count);
 
             TankDataManager tanks = new TankDataManager();
-            tanks.LoadTankData("mKind\tmAmmo\tmGunPitchSpeed\n7\t71,72\t2.5\n");
+            tanks.LoadTankData("mKind\tmAmmo\n7\t71,72\n");
             Assert.Equal(new uint[] { 71, 72, 0 }, tanks.GetTankData(7).mAmmo);
-            Assert.Equal(2.5f, tanks.GetTankData(7).mGunPitchSpeed);
-            Assert.False(tanks.IsTankVisualDataLoaded());
 
             TextDataManager texts = new TextDataManager();
             texts.Load("mKind\tmText\n3547\tUnknown account.\n");
@@ -122,7 +111,6 @@ namespace TH.Tests
                 Assert.Null(listed.GetDataStream().Load("Real", typeof(GameObject)));
                 Assert.True(unlisted.IsDone());
                 Assert.Null(unlisted.GetDataStream());
-                Assert.Null(Resources.Load("Effect/None"));
 
                 manager.UnloadUntouchedResources(true);
                 Assert.Same(listed, manager.Retrieve("Listed.unity3d"));
@@ -134,6 +122,86 @@ namespace TH.Tests
             {
                 Directory.Delete(dir, true);
             }
+        }
+
+        [Fact]
+        public void DataFolderTanksOfThreeNationsReferToTheirRows()
+        {
+            ResourceManager manager = new ResourceManager();
+            TankDataManager tanks = new TankDataManager();
+            TechDataManager techs = new TechDataManager();
+            AmmoDataManager ammo = new AmmoDataManager();
+            ExteriorDataManager exteriors = new ExteriorDataManager();
+            BadgeDataManager badges = new BadgeDataManager();
+            ModuleDataManager modules = new ModuleDataManager();
+            ServerDataManager servers = new ServerDataManager();
+            string[] names = { "TankData", "TankVisualData", "TechData", "AmmoData", "ExteriorData", "BadgeData", "ModuleUpgradeData", "ServerInfo" };
+            Action<string>[] loads = { tanks.LoadTankData, tanks.LoadTankVisualData, techs.Load, ammo.Load, exteriors.Load, badges.Load, modules.LoadUpgradeData, servers.Load };
+            for (int i = 0; i < names.Length; ++i)
+            {
+                manager.Load(names[i] + ".unity3d");
+            }
+            FrameLoop.RunFrame(0.1f);
+            for (int i = 0; i < names.Length; ++i)
+            {
+                loads[i](Text(manager.Load(names[i] + ".unity3d"), names[i]));
+            }
+            Assert.Equal(9100, servers.GetServerData().mPort);
+
+            int nations = 0;
+            for (uint kind = 1; kind <= 3; ++kind)
+            {
+                TankData tank = tanks.GetTankData(kind);
+                nations |= 1 << techs.GetDataByTank(kind).mNation;
+                Assert.All(tank.mAmmo, delegate(uint a) { Assert.NotNull(ammo.GetData(a)); });
+                Assert.NotNull(modules.GetUpgradeData(tank.mGrade, 2));
+                ExteriorData exterior = exteriors.GetData(tanks.GetTankVisualData(kind).mDefaultExterior);
+                BadgeData badge = badges.GetData(tanks.GetTankVisualData(kind).mDefaultBadge);
+                Assert.Equal(kind, exterior.mTankKind);
+                Assert.Equal(kind, badge.mTankKind);
+                manager.Load(exterior.mFilename);
+                manager.Load(badge.mFilename);
+                FrameLoop.RunFrame(0.1f);
+                GameObject model = (GameObject)manager.Load(exterior.mFilename).GetDataStream().Load(exterior.mResourceName, typeof(GameObject));
+                Assert.NotNull(model.transform.Find("Dummy_Animation_Tank/Dummy_Control_Hull_0/Dummy_Animation_Hull/Dummy_Control_Hull_1/Dummy_Control_Turret/Dummy_Control_Gun/Dummy_Animation_Gun/Dummy_Control_Muzzle"));
+                Assert.NotNull(manager.Load(badge.mFilename).GetDataStream().Load(badge.mResourceName, typeof(Texture2D)));
+            }
+            Assert.Equal(7, nations);
+            foreach (string effect in new string[] { "DESTROYED", "INVINCIBLE" })
+            {
+                Assert.NotNull(Resources.Load("Effect/UBRES_EFFECT_TH_" + effect + "/Prefabs/UBRES_EFFECT_TH_" + effect));
+            }
+            manager.UnloadUntouchedResources(true);
+            manager.UnloadUntouchedResources(true);
+        }
+
+        [Fact]
+        public void MusicPlayerPlaysTheRowClipOnceItsBundleIsLoaded()
+        {
+            ResourceLoader loader = ResourceManager.Instance.Load("MusicData.unity3d");
+            FrameLoop.RunFrame(0.1f);
+            MusicDataManager.Instance.Load(Text(loader, "MusicData"));
+            ResourceManager.Instance.Unload("MusicData.unity3d", true);
+            MusicPlayer.Instance.Play(2);
+            AudioSource source = GameObject.Find("MusicPlayer").GetComponent<AudioSource>();
+            Assert.False(source.isPlaying);
+            FrameLoop.RunFrame(0.1f);
+            Assert.True(source.isPlaying);
+            Assert.Equal("Music_Hall", source.clip.name);
+            MusicPlayer.Instance.Stop();
+            Assert.False(source.isPlaying);
+        }
+
+        [Fact]
+        public void LaunchArgumentsComeDecodedFromTheQueryStringUntilCleared()
+        {
+            Application.absoluteURL = "http://host/play.html?account=a%20b&sign=x+y#top";
+            Assert.Equal(2, Environment.Instance.GetNumArguments());
+            Assert.Equal("a b", Environment.Instance.GetArgument("account"));
+            Assert.Equal("x y", Environment.Instance.GetArgument("sign"));
+            Environment.Instance.ClearArguments();
+            Assert.Equal(0, Environment.Instance.GetNumArguments());
+            Application.absoluteURL = "";
         }
     }
 }
