@@ -12,12 +12,7 @@ namespace TH.Tests
 
         public DataTests()
         {
-            string dir = AppContext.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(dir, "data", "GameDataList.unity3d")))
-            {
-                dir = Path.GetDirectoryName(dir);
-            }
-            Application.dataPath = Path.Combine(dir, "data");
+            Application.dataPath = TestData.Dir();
         }
 
         public void Dispose()
