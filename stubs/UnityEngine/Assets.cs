@@ -156,9 +156,12 @@ namespace UnityEngine
         public static float deltaTime
         {
             get { return sDeltaTime; }
-            internal set { sDeltaTime = value; sFrame++; }
+            internal set { sDeltaTime = value; sFrame++; time += value; }
         }
 
         internal static int sFrame;
+
+        /// <summary>Seconds since the start: the sum of the frames' deltaTime.</summary>
+        public static float time { get; private set; }
     }
 }

@@ -94,6 +94,8 @@ namespace UnityEngine
             if (type == typeof(GameObject))
             {
                 GameObject root = new GameObject(Path.GetFileNameWithoutExtension(path));
+                // The blank mesh of the placeholder: one renderer on the root.
+                root.AddComponent<Renderer>();
                 foreach (string line in File.ReadAllLines(path))
                 {
                     Transform parent = root.transform;

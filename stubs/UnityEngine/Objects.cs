@@ -113,8 +113,12 @@ namespace UnityEngine
     public class Renderer : Component
     {
         private bool mEnabled = true;
+        private bool mReceiveShadows = true;
+        internal Material mMaterial;
 
         public bool enabled { get { return mEnabled; } set { mEnabled = value; } }
+        public bool receiveShadows { get { return mReceiveShadows; } set { mReceiveShadows = value; } }
+        public Material material { get { return Material.Of(this); } }
     }
 
     public sealed class GameObject : Object
