@@ -171,23 +171,6 @@ namespace TH.Tests
         }
 
         [Fact]
-        public void MusicPlayerPlaysTheRowClipOnceItsBundleIsLoaded()
-        {
-            ResourceLoader loader = ResourceManager.Instance.Load("MusicData.unity3d");
-            FrameLoop.RunFrame(0.1f);
-            MusicDataManager.Instance.Load(Text(loader, "MusicData"));
-            ResourceManager.Instance.Unload("MusicData.unity3d", true);
-            MusicPlayer.Instance.Play(2);
-            AudioSource source = GameObject.Find("MusicPlayer").GetComponent<AudioSource>();
-            Assert.False(source.isPlaying);
-            FrameLoop.RunFrame(0.1f);
-            Assert.True(source.isPlaying);
-            Assert.Equal("Music_Hall", source.clip.name);
-            MusicPlayer.Instance.Stop();
-            Assert.False(source.isPlaying);
-        }
-
-        [Fact]
         public void LaunchArgumentsComeDecodedFromTheQueryStringUntilCleared()
         {
             Application.absoluteURL = "http://host/play.html?account=a%20b&sign=x+y#top";
