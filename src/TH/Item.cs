@@ -71,19 +71,22 @@ namespace TH
         }
     }
 
-    public class Exterior : Item
+    /// <summary>
+    /// An item of some kind that is applied to a vehicle: an exterior or a badge.
+    /// </summary>
+    public abstract class AppliedItem : Item
     {
-        protected ExteriorInstance mInstance;
+        protected uint mKind;
         protected Vehicle mAppliedVehicle;
 
-        public Exterior(ExteriorInstance instance) : base(instance.mSlot, ItemType.IT_EXTERIOR)
+        protected AppliedItem(uint id, ItemType itemType, uint kind) : base(id, itemType)
         {
-            mInstance = instance;
+            mKind = kind;
         }
 
         public uint GetKind()
         {
-            return mInstance.mKind;
+            return mKind;
         }
 
         public Vehicle GetAppliedVehicle()
@@ -97,29 +100,23 @@ namespace TH
         }
     }
 
-    public class Badge : Item
+    public class Exterior : AppliedItem
     {
-        protected BadgeInstance mInstance;
-        protected Vehicle mAppliedVehicle;
+        protected ExteriorInstance mInstance;
 
-        public Badge(BadgeInstance instance) : base(instance.mSlot, ItemType.IT_BADGE)
+        public Exterior(ExteriorInstance instance) : base(instance.mSlot, ItemType.IT_EXTERIOR, instance.mKind)
         {
             mInstance = instance;
         }
+    }
 
-        public uint GetKind()
-        {
-            return mInstance.mKind;
-        }
+    public class Badge : AppliedItem
+    {
+        protected BadgeInstance mInstance;
 
-        public Vehicle GetAppliedVehicle()
+        public Badge(BadgeInstance instance) : base(instance.mSlot, ItemType.IT_BADGE, instance.mKind)
         {
-            return mAppliedVehicle;
-        }
-
-        public void SetAppliedVehicle(Vehicle vehicle)
-        {
-            mAppliedVehicle = vehicle;
+            mInstance = instance;
         }
     }
 
