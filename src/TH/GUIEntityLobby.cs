@@ -25,6 +25,11 @@ namespace TH
     {
         protected string mName;
 
+        public GUIEntityPlayerInfo()
+        {
+            Refresh();
+        }
+
         public string GetName()
         {
             return mName;

@@ -14,49 +14,20 @@ namespace TH.Tests
     /// sent to the client by a socket playing the server.
     /// </summary>
     [Collection("Global")]
-    public class StageTests : IDisposable
+    public class StageTests : GameTest
     {
-        private readonly GameObject mGame = new GameObject("Game");
         private readonly TcpListener mListener = new TcpListener(IPAddress.Loopback, 0);
         private Socket mServer;
 
         public StageTests()
         {
-            Application.dataPath = TestData.Dir();
-            Application.platform = RuntimePlatform.WindowsPlayer;
-            GUISystem.Instance.RemoveEntity<GUIEntity>();
             mListener.Start();
-            mGame.AddComponent<Game>();
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
-            Game.Instance.GetStage().Leave();
-            UnityEngine.Object.Destroy(mGame);
-            GUISystem.Instance.RemoveEntity<GUIEntity>();
-            NetworkManager.Instance.Disconnect();
+            base.Dispose();
             mListener.Stop();
-            Application.platform = RuntimePlatform.WindowsPlayer;
-            Application.absoluteURL = "";
-            ServerDataManager.Instance.Load(TestData.Table("ServerInfo"));
-        }
-
-        private static void Frames(int count)
-        {
-            for (int i = 0; i < count; i++)
-            {
-                FrameLoop.RunFrame(1f / 30f);
-            }
-        }
-
-        private static List<string> Open()
-        {
-            return GUISystem.Instance.GetEntities().ConvertAll(delegate(GUIEntity e) { return e.GetType().Name; });
-        }
-
-        private static T Get<T>() where T : GUIEntity
-        {
-            return GUISystem.Instance.GetEntity<T>();
         }
 
         private static int Port(TcpListener listener)
