@@ -25,7 +25,7 @@ namespace UnityEngine
                 copy.name = go.name + "(Clone)";
                 return copy;
             }
-            Object clone = (Object)original.MemberwiseClone();
+            Object clone = original.CloneObject();
             clone.name = original.name + "(Clone)";
             return clone;
         }
