@@ -117,6 +117,7 @@ namespace TH
         public void HandleTankListChanged()
         {
             mVehicles = LocalPlayer.Instance.GetDepot().GetVehicles();
+            SetTank(LocalPlayer.Instance.GetBattleTank());
         }
 
         public void HandleBattleTankChanged()
@@ -163,12 +164,12 @@ namespace TH
         }
 
         /// <summary>
-        /// The guide shows until the player completes or skips it.
+        /// The guide shows once the player is created, until the player completes or skips it.
         /// </summary>
         public static bool CheckNeedShow()
         {
             GuideStep step = LocalPlayer.Instance.GetGuideStep();
-            return step != GuideStep.GS_COMPLETE && step != GuideStep.GS_SKIP;
+            return LocalPlayer.Instance.GetState() != PlayerState.PS_UNCREATED && step != GuideStep.GS_COMPLETE && step != GuideStep.GS_SKIP;
         }
 
         public void RefreshGuideUI()

@@ -329,7 +329,7 @@ namespace TH
 			mDerivedOrientation = orientation;
 			mDerivedOrientationDirty = false;
 
-			mSpeed = mTank.GetSpeed();
+			mSpeed = Mathf.Abs(mTank.GetSpeed());
 			mRealSpeed = mSpeed;
 			mPosition = mTank.GetPosition();
 			mPositionDirty = false;

@@ -181,14 +181,25 @@ namespace UnityEngine
             return new Vector2(TextWidth(content) + mPadding.horizontal, LineHeight + mPadding.vertical);
         }
 
-        /// <summary>The height of the content wrapped to width: one font size per line.</summary>
+        /// <summary>
+        /// The height of the content wrapped to width: one font size per line. Each '\n' breaks the
+        /// line and each piece between breaks wraps on its own; with no room, a piece wraps whole.
+        /// </summary>
         public float CalcHeight(GUIContent content, float width)
         {
             float available = width - mPadding.horizontal;
-            int lines = 1;
-            if (mWordWrap && available > 0)
+            int lines = 0;
+            foreach (string piece in (content.text ?? "").Split('\n'))
             {
-                lines = Math.Max(1, (int)Math.Ceiling(TextWidth(content) / available));
+                float pieceWidth = TextWidth(new GUIContent(piece));
+                if (!mWordWrap || pieceWidth == 0)
+                {
+                    lines += 1;
+                }
+                else
+                {
+                    lines += available > 0 ? Math.Max(1, (int)Math.Ceiling(pieceWidth / available)) : 2;
+                }
             }
             return lines * LineHeight;
         }

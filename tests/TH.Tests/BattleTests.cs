@@ -222,6 +222,15 @@ namespace TH.Tests
             mVisual.Update(0.1f);
             Assert.Equal(20f, mVisual.GetPosition().x);
             Assert.Equal(20f, mModel.transform.position.x);
+
+            // A sync takes a reversing tank's speed as a distance per second too.
+            mTank.SetSpeed(-4);
+            mTank.SetPosition(new Vector3(60, 0, 0));
+            mVisual.SyncImmediately();
+            mTank.SetPosition(new Vector3(59, 0, 0));
+            mVisual.PositionNeedUpdate();
+            mVisual.Update(0.1f);
+            Assert.Equal(59.6f, mVisual.GetPosition().x, 4);
         }
 
         [Fact]

@@ -229,6 +229,17 @@ namespace TH.Tests
         }
 
         [Fact]
+        public void ListBreaksAtANewlineAndWrapsTextThatFindsNoRoomLeft()
+        {
+            // 130 px is 20 glyphs: "cd" and the 18 glyphs after it fill the second line exactly.
+            BitRichTextList list = List(130, 60);
+            list.AddText("ab\ncd", Color.black, null, true, false);
+            list.AddText("efghijklmnopqrstuv", Color.black, null, true, false);
+            list.AddText("xyz", Color.black, null, true, false);
+            Assert.Equal("0,0:ab 0,13:cd 13,13:efghijklmnopqrstuv 0,26:xyz", Layout(list));
+        }
+
+        [Fact]
         public void ListMovesAnUnsplittableRunThatDoesNotFitToANewLine()
         {
             BitRichTextList list = List(100, 60);

@@ -189,7 +189,7 @@ namespace TH.Tests
         }
 
         [Fact]
-        public void UncreatedPlayerGetsTheCreatePanelAndTheGuideButNoHint()
+        public void UncreatedPlayerGetsTheCreatePanelAndTheGuideOnlyOnceCreated()
         {
             Connect();
             EnterHall();
@@ -198,7 +198,7 @@ namespace TH.Tests
             SendPlayer(PlayerState.PS_UNCREATED, Defines.INVALID_ID, GuideStep.GS_WELCOME, AllHintsDone, Defines.INVALID_ID);
             Frames(1);
             Assert.NotNull(Get<GUIEntityCreatePlayer>());
-            Assert.Equal(GuideStep.GS_WELCOME, Get<GUIEntityGuide>().GetStep());
+            Assert.Null(Get<GUIEntityGuide>());
             Assert.Null(Get<GUIEntityHint>());
             Assert.Null(Get<GUIEntityPlatoon>());
             Assert.Null(Get<GUIEntityBattleReport>());
@@ -212,6 +212,8 @@ namespace TH.Tests
             Assert.Equal(2u, Get<GUIEntityTankPanel>().GetTank().GetID());
             Assert.Equal("Tester", Get<GUIEntityPlayerInfo>().GetName());
             Assert.True(Get<GUIEntityServiceBar>().IsAmmoWarningShown());
+            Assert.Single(Open().FindAll(delegate(string name) { return name == "GUIEntityGuide"; }));
+            Assert.Equal(GuideStep.GS_WELCOME, Get<GUIEntityGuide>().GetStep());
         }
 
         [Fact]
@@ -244,6 +246,7 @@ namespace TH.Tests
             Frames(1);
             Assert.Equal(2u, Get<GUIEntityExterior>().GetTank().GetID());
             Assert.Equal(2, Get<GUIEntityGarage>().GetVehicles().Count);
+            Assert.Equal(2u, Get<GUIEntityGarage>().GetTank().GetID());
 
             // With none left, the ammunition and exterior panels close.
             Send(NetMessage.MSG_VEHICLE_REMOVE, 2u, Defines.INVALID_ID);
@@ -251,6 +254,7 @@ namespace TH.Tests
             Assert.Null(Get<GUIEntityAmmunition>());
             Assert.Null(Get<GUIEntityExterior>());
             Assert.Null(Get<GUIEntityTankPanel>().GetTank());
+            Assert.Null(Get<GUIEntityGarage>().GetTank());
         }
 
         [Fact]
