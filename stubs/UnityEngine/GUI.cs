@@ -169,16 +169,15 @@ namespace UnityEngine
 
         private float LineHeight { get { return mFontSize == 0 ? 13f : mFontSize; } }
 
-        private float TextWidth(GUIContent content)
+        private float TextWidth(string text)
         {
-            string text = content.text ?? "";
-            return text.Length * LineHeight * 0.5f;
+            return (text ?? "").Length * LineHeight * 0.5f;
         }
 
         /// <summary>A fixed-width metric: a glyph is half the font size wide, a line one font size high.</summary>
         public Vector2 CalcSize(GUIContent content)
         {
-            return new Vector2(TextWidth(content) + mPadding.horizontal, LineHeight + mPadding.vertical);
+            return new Vector2(TextWidth(content.text) + mPadding.horizontal, LineHeight + mPadding.vertical);
         }
 
         /// <summary>
@@ -191,7 +190,7 @@ namespace UnityEngine
             int lines = 0;
             foreach (string piece in (content.text ?? "").Split('\n'))
             {
-                float pieceWidth = TextWidth(new GUIContent(piece));
+                float pieceWidth = TextWidth(piece);
                 if (!mWordWrap || pieceWidth == 0)
                 {
                     lines += 1;
