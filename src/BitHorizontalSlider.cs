@@ -92,8 +92,8 @@ public class BitHorizontalSlider : BitControl
 		if( _isHover )
 		{
             // While hovered, the IMGUI slider handles input; in Int mode the value is truncated
-            // before being passed in.
-            float outValue = ValueType == Bitverse.Unity.Gui.ValueType.Integer ? GUI.HorizontalSlider( Position, (int)Value, Min, Max, Style !=null ? Style : this.DefaultStyle, _thumbStyle !=null ? _thumbStyle : GUI.skin.horizontalSliderThumb ) : GUI.HorizontalSlider( Position, Value, Min, Max, Style !=null ? Style : this.DefaultStyle, _thumbStyle !=null ? _thumbStyle : GUI.skin.horizontalSliderThumb );
+            // both before being passed in and as it comes back.
+            float outValue = ValueType == Bitverse.Unity.Gui.ValueType.Integer ? (int)GUI.HorizontalSlider( Position, (int)Value, Min, Max, Style !=null ? Style : this.DefaultStyle, _thumbStyle !=null ? _thumbStyle : GUI.skin.horizontalSliderThumb ) : GUI.HorizontalSlider( Position, Value, Min, Max, Style !=null ? Style : this.DefaultStyle, _thumbStyle !=null ? _thumbStyle : GUI.skin.horizontalSliderThumb );
 
             // A drag changes Value and raises ValueChanged only when the mouse is enabled.
             if (MouseEnabled && outValue != Value)

@@ -252,17 +252,19 @@ public class BitParticles : BitControl
 
             // Aspect ratio...
             float ratio = UnityEngine.Random.Range(mParameters.minAspectRatio, mParameters.maxAspectRatio);
-            // Only one scale axis is set. A ratio below 1 stretches the height and a ratio above 1
-            // stretches the width.
+            // A ratio below 1 stretches the height and a ratio above 1 stretches the width; the
+            // other axis goes back to 1, since the slot may hold a dead particle's scale.
             if (ratio < 1.0f)
             {
                 // Width is shorter; extend the height to compensate.
+                particle.scale.x = 1.0f;
                 particle.scale.y = 1.0f / ratio;
             }
             else
             {
                 // Height is shortest; extend the width to compensate.
                 particle.scale.x = ratio;
+                particle.scale.y = 1.0f;
             }
 
             particle.velocity = RandomVelocity2D(mParameters.direction, mParameters.spread, mParameters.minSpeed, mParameters.maxSpeed);

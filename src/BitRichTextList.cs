@@ -189,10 +189,10 @@ public class BitRichTextList : AbstractBitList
     //此处有个问题，如果重建数据list的时候，本来能适配的文字不能适配，可能会漏掉一些后半段。
     public void RebuildLineList()
     {
-        // Lays out every stored item again at the current width. Lines are appended to whatever
-        // _textLineList already holds; nothing here clears it.
+        // Lays out every stored item again at the current width, in place of the old lines.
         GUIStyle style = Renderer.Style ?? Renderer.DefaultStyle;
         int lineWidth = (int)Renderer.Position.width;
+        _textLineList.Clear();
 
         foreach (TextData data in _dataList)
         {

@@ -299,6 +299,9 @@ namespace TH.Tests
             list.Renderer.Position = new Rect(0, 0, 200, 13);
             list.RebuildLineList();
             Assert.Equal("0,0:abcdefghijklmnopqrstuvwxyzABCD 0,13:EFGHIJKLMN", Layout(list));
+            // A rebuild over the lines it laid out replaces them.
+            list.RebuildLineList();
+            Assert.Equal("0,0:abcdefghijklmnopqrstuvwxyzABCD 0,13:EFGHIJKLMN", Layout(list));
         }
     }
 }
