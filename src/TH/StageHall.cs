@@ -55,6 +55,7 @@ namespace TH
         public override void Leave()
         {
             GUISystem.Instance.EntityRemoved -= HandleGUIEntityRemoved;
+            GUISystem.Instance.RemoveEntity<GUIEntityLoading>();
             GUISystem.Instance.RemoveEntity<GUIEntityLoginQueue>();
             GUISystem.Instance.RemoveEntity<GUIEntityCreatePlayer>();
             GUISystem.Instance.RemoveEntity<GUIEntityGarage>();

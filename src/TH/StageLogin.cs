@@ -49,6 +49,7 @@ namespace TH
 
         public override void Leave()
         {
+            GUISystem.Instance.RemoveEntity<GUIEntityLoading>();
             GUISystem.Instance.RemoveEntity<GUIEntityLogin>();
             Unload();
         }

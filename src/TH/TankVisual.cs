@@ -492,15 +492,15 @@ namespace TH
 		}
 
 		/// <summary>
-		/// Hiding stops all animations and sounds. Each effect is shown only when the tank is
-		/// visible and in the matching state: exhausts while alive, smoke while dead, and the
-		/// shield while immune.
+		/// Hiding, or showing a dead tank, stops all animations and sounds. Each effect is shown
+		/// only when the tank is visible and in the matching state: exhausts while alive, smoke
+		/// while dead, and the shield while immune.
 		/// </summary>
 		public void SetVisible(bool visible)
 		{
 			mEntity.SetVisible(visible);
 
-			if (visible)
+			if (visible && mTank.IsAlive())
 			{
 				AssignTrackAnimation(TankAnimID.NONE);
 				AssignSounds();

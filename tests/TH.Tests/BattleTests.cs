@@ -248,6 +248,10 @@ namespace TH.Tests
             Assert.False(Playing(TankSoundID.ENGINE_IDLE));
             Assert.Equal(1, engine.childCount);
             Assert.Equal("UBRES_EFFECT_TH_DESTROYED(Clone)", engine.GetChild(0).gameObject.name);
+            // Shown again while dead, it stays silent.
+            mVisual.SetVisible(false);
+            mVisual.SetVisible(true);
+            Assert.False(Playing(TankSoundID.ENGINE_IDLE));
 
             mTank.SetDestroyed(false);
             mVisual.Respawn();
