@@ -105,7 +105,7 @@ public class BitHorizontalSlider : BitControl
 		{
             // Thumb offset is the value's fraction of the range times the track width left after
             // the thumb: Min 0, Max 100, Value 25, width 220, thumb 20 gives 50.
-            float hAmount = ValueType == Bitverse.Unity.Gui.ValueType.Integer ? ((int)Value - (float)Min) / (Max - (float)Min) * (Position.width - (_thumbStyle != null ? _thumbStyle : GUI.skin.horizontalSliderThumb).normal.background.width) : (Value - (float)Min) / (Max - (float)Min) * (Position.width - (_thumbStyle != null ? _thumbStyle : GUI.skin.horizontalSliderThumb).normal.background.width);
+            float hAmount = ValueType == Bitverse.Unity.Gui.ValueType.Integer ? ((int)Value - Min) / (Max - Min) * (Position.width - (_thumbStyle != null ? _thumbStyle : GUI.skin.horizontalSliderThumb).normal.background.width) : (Value - Min) / (Max - Min) * (Position.width - (_thumbStyle != null ? _thumbStyle : GUI.skin.horizontalSliderThumb).normal.background.width);
 
             Rect scaledInitialPosition = this.Position;
 			scaledInitialPosition.x += hAmount;

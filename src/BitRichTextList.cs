@@ -71,7 +71,7 @@ public class BitRichTextList : AbstractBitList
         data._userData = userData;
         data._canSplit = false;
         data._newLine = newLine;
-        data._width = (int)texture.width;
+        data._width = texture.width;
         return BuildLineList(data);
     }
 

@@ -9,7 +9,7 @@ namespace TH
     {
         public uint mSlot;
         public uint mKind;
-        public ushort[] mSkillPoint = new ushort[(int)Defines.MAX_CREW_SKILLS];
+        public ushort[] mSkillPoint = new ushort[Defines.MAX_CREW_SKILLS];
         public bool mLocked;
 
         public CrewInstance()

@@ -315,7 +315,7 @@ namespace TH
     {
         public uint mKind;
         public ushort mGrade;
-        public uint[] mAmmo = new uint[(int)Defines.MAX_AMMO_TYPE]; // ammo kinds, one per ammo type
+        public uint[] mAmmo = new uint[Defines.MAX_AMMO_TYPE]; // ammo kinds, one per ammo type
         public float mMinTurretYaw; // degrees, signed
         public float mMaxTurretYaw;
         public float mMinGunPitch;

@@ -7,7 +7,7 @@ namespace TH
 		public uint mBattle;
 		public uint mVehicle;
 		public long mTime;
-		public uint[] mAmmoAmount = new uint[(int)Defines.MAX_AMMO_TYPE];
+		public uint[] mAmmoAmount = new uint[Defines.MAX_AMMO_TYPE];
 
         public PlayerBattleConsume()
         {

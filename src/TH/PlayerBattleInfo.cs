@@ -15,9 +15,9 @@ namespace TH
         public uint mCrew;
         public uint mCrewKind;
         public ushort mCrewSkillPoints;
-        public uint[] mAmmoAmount = new uint[(int)Defines.MAX_AMMO_TYPE];
-        public ushort[] mModuleTypes = new ushort[(int)Defines.MAX_MODULE_SLOTS];
-        public ushort[] mModuleGrades = new ushort[(int)Defines.MAX_MODULE_SLOTS];
+        public uint[] mAmmoAmount = new uint[Defines.MAX_AMMO_TYPE];
+        public ushort[] mModuleTypes = new ushort[Defines.MAX_MODULE_SLOTS];
+        public ushort[] mModuleGrades = new ushort[Defines.MAX_MODULE_SLOTS];
 		public ushort mPlatoonSize;
 		public ushort mBattleWithCompanyMembers;
 		public TankStatsModifier mTankStatsModifier = new TankStatsModifier();

@@ -214,11 +214,11 @@ public class Depot {
             // called on.
             Module module = (Module)LocalPlayer.Instance.GetDepot().GetItem( vehicle.GetInstance().mModules[i] );
             if (module != null) {
-                items.Add((Item)module);
+                items.Add(module);
             }
         }
         // The vehicle itself is passed as the mount so module prices use its tank grade.
-        items.Add((Item)vehicle);
+        items.Add(vehicle);
         return CalcItemsSoldPrice(items, vehicle);
     }
 

@@ -10,10 +10,10 @@ namespace TH
 		public uint mSlot;
 		public uint mKind;
 		public ushort mNumModuleSlots;
-		public uint[] mModules = new uint[(int)Defines.MAX_MODULE_SLOTS];
+		public uint[] mModules = new uint[Defines.MAX_MODULE_SLOTS];
 		public uint mExterior;
 		public uint mBadge;
-		public uint[] mAmmoAmount = new uint[(int)Defines.MAX_AMMO_TYPE];
+		public uint[] mAmmoAmount = new uint[Defines.MAX_AMMO_TYPE];
 
         public VehicleInstance()
         {
