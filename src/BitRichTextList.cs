@@ -35,8 +35,7 @@ public class BitRichTextList : AbstractBitList
         // Spaces are measured as '.', so each space counts with a visible glyph's width rather
         // than whatever the style reports for whitespace.
         content.text = text.Replace(' ', '.');
-        int width = (int)style.CalcSize(content).x;
-        return width;
+        return (int)style.CalcSize(content).x;
     }
 
     /// <summary>

@@ -52,8 +52,7 @@ namespace TH
                 T row = new T();
                 for (int i = 0; i < cells.Length && i < fields.Length; ++i)
                 {
-                    object value = Parse(fields[i].FieldType, cells[i].Trim(), fields[i].GetValue(row));
-                    fields[i].SetValue(row, value);
+                    fields[i].SetValue(row, Parse(fields[i].FieldType, cells[i].Trim(), fields[i].GetValue(row)));
                 }
                 mRows.Add(row);
                 if (kind != null)
