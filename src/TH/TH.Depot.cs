@@ -164,14 +164,14 @@ public class Depot {
 	}
 	
 	public Crew GetPrimaryCrew() {
-		Crew vehicle = null;
+		Crew crew = null;
 		foreach ( KeyValuePair<uint, Item> pair in mItems ) {
 			if ( pair.Value.GetItemType() == ItemType.IT_CREW ) {
-				vehicle = pair.Value as Crew;
+				crew = pair.Value as Crew;
 				break;
 			}
 		}
-		return vehicle;	
+		return crew;	
 	}
 	
 	public uint GetNumCrews() {

@@ -347,23 +347,23 @@ namespace TH
 		/// </summary>
 		public void SetTurretYaw(float yaw, bool immediately)
 		{
-			float data = yaw;
+			float goal = yaw;
 
-			if (data > 180)
+			if (goal > 180)
 			{
-				data = yaw - 360;
+				goal = yaw - 360;
 			}
 
-			data = Mathf.Clamp(data, mTankData.mMinTurretYaw, mTankData.mMaxTurretYaw);
+			goal = Mathf.Clamp(goal, mTankData.mMinTurretYaw, mTankData.mMaxTurretYaw);
 
-			if (data < 0)
+			if (goal < 0)
 			{
-				data += 360;
+				goal += 360;
 			}
 
-			if (!Mathf.Approximately(mTurretYawGoal, data))
+			if (!Mathf.Approximately(mTurretYawGoal, goal))
 			{
-				mTurretYawGoal = data;
+				mTurretYawGoal = goal;
 				mTurretYawDirty = true;
 			}
 
@@ -382,23 +382,23 @@ namespace TH
 		/// </summary>
 		public void SetGunPitch(float pitch, bool immediately)
 		{
-			float data = pitch;
+			float goal = pitch;
 
-			if (data > 180)
+			if (goal > 180)
 			{
-				data = pitch - 360;
+				goal = pitch - 360;
 			}
 
-			data = Mathf.Clamp(data, mTankData.mMinGunPitch, mTankData.mMaxGunPitch);
+			goal = Mathf.Clamp(goal, mTankData.mMinGunPitch, mTankData.mMaxGunPitch);
 
-			if (data < 0)
+			if (goal < 0)
 			{
-				data += 360;
+				goal += 360;
 			}
 
-			if (!Mathf.Approximately(mGunPitchGoal, data))
+			if (!Mathf.Approximately(mGunPitchGoal, goal))
 			{
-				mGunPitchGoal = data;
+				mGunPitchGoal = goal;
 				mGunPitchDirty = true;
 			}
 
@@ -938,12 +938,12 @@ namespace TH
 					// Transform.Find returns null for a missing path, so a model without this
 					// engine node throws here.
 					GameObject engineGamObject = entityGameObject.transform.Find("Dummy_Animation_Tank/Dummy_Control_Hull_0/Dummy_Animation_Hull/Dummy_Control_Hull_1/Dummy_Control_Engine").gameObject;
-					GameObject prefab = Object.Instantiate(Resources.Load("Effect/UBRES_EFFECT_TH_DESTROYED/Prefabs/UBRES_EFFECT_TH_DESTROYED")) as GameObject;
-					prefab.transform.parent = engineGamObject.transform;
-					prefab.transform.localPosition = Vector3.zero;
-					prefab.transform.localEulerAngles = Vector3.zero;
+					GameObject effect = Object.Instantiate(Resources.Load("Effect/UBRES_EFFECT_TH_DESTROYED/Prefabs/UBRES_EFFECT_TH_DESTROYED")) as GameObject;
+					effect.transform.parent = engineGamObject.transform;
+					effect.transform.localPosition = Vector3.zero;
+					effect.transform.localEulerAngles = Vector3.zero;
 
-					mDestroyedEffects.Add(prefab);
+					mDestroyedEffects.Add(effect);
 				}
 			}
 
