@@ -123,7 +123,7 @@ namespace UnityEngine
 
     public sealed class GameObject : Object
     {
-        private static readonly List<GameObject> sRoots = new List<GameObject>();
+        private static readonly List<GameObject> sObjects = new List<GameObject>();
 
         private readonly Transform mTransform;
         private readonly List<Component> mComponents = new List<Component>();
@@ -138,7 +138,7 @@ namespace UnityEngine
             mTransform = new Transform();
             mTransform.mGameObject = this;
             mComponents.Add(mTransform);
-            sRoots.Add(this);
+            sObjects.Add(this);
         }
 
         public Transform transform { get { return mTransform; } }
@@ -203,7 +203,7 @@ namespace UnityEngine
         public static GameObject Find(string path)
         {
             string[] parts = path.TrimStart('/').Split(new char[] { '/' }, 2);
-            foreach (GameObject root in sRoots.ToArray())
+            foreach (GameObject root in sObjects.ToArray())
             {
                 if (root.mDestroyed || root.transform.parent != null || root.name != parts[0])
                 {
@@ -262,7 +262,7 @@ namespace UnityEngine
                 child.gameObject.OnDestroyed();
             }
             mTransform.parent = null;
-            sRoots.Remove(this);
+            sObjects.Remove(this);
         }
     }
 

@@ -353,7 +353,7 @@ namespace TH.Tests
         }
 
         [Fact]
-        public void CompanyInfoAndLadderItem_ReadEachBlockByItsOwnLimit()
+        public void CompanyInfoAndCompanyLadderItem_ReadEachBlockByItsOwnLimit()
         {
             Wire w = new Wire();
             w.Write(81u);  // company info
