@@ -213,7 +213,7 @@ namespace TH
         /// Four flags, one per trait; the count is fixed by this allocation rather than by a
         /// Defines constant.
         /// </summary>
-        public bool[] mAttribute = new bool[4]; // 성격
+        public bool[] mAttribute = new bool[(int)CrewAttribute.CA_COUNT]; // 성격
         /// <summary>
         /// mSkill and mMaxSkillPoint are parallel arrays, MAX_CREW_SKILLS long; mNumSkills counts
         /// held skills, so it cannot exceed that length without indexing past them.
