@@ -50,8 +50,8 @@ namespace TH.Tests
         [Fact]
         public void StoringReplacesRemovingDropsAndLookupsFindByTypeAndKind()
         {
-            AddVehicle(1, 10, new uint[0], 0, 0, new uint[3]);
-            Vehicle replacement = AddVehicle(1, 11, new uint[0], 0, 0, new uint[3]);
+            AddVehicle(1, 10, new uint[0], 0, 0, new uint[Defines.MAX_AMMO_TYPE]);
+            Vehicle replacement = AddVehicle(1, 11, new uint[0], 0, 0, new uint[Defines.MAX_AMMO_TYPE]);
             ExteriorInstance exterior = new ExteriorInstance();
             exterior.mSlot = 2;
             exterior.mKind = 101;
@@ -97,8 +97,8 @@ namespace TH.Tests
         [Fact]
         public void VehiclesAndCrewsAreCountedAmongTheOtherItems()
         {
-            AddVehicle(1, 1, new uint[0], 0, 0, new uint[3]);
-            AddVehicle(2, 2, new uint[0], 0, 0, new uint[3]);
+            AddVehicle(1, 1, new uint[0], 0, 0, new uint[Defines.MAX_AMMO_TYPE]);
+            AddVehicle(2, 2, new uint[0], 0, 0, new uint[Defines.MAX_AMMO_TYPE]);
             AddModule(3, ModuleType.MT_ARMOR, 1);
             mDepot.StoreItem(new Crew(CrewOf(4, 1)));
 
@@ -122,7 +122,7 @@ namespace TH.Tests
             badgeInstance.mSlot = 14;
             Badge badge = new Badge(badgeInstance);
             mDepot.StoreItem(badge);
-            Vehicle vehicle = AddVehicle(1, 1, new uint[] { 11, 12 }, 13, 14, new uint[3]);
+            Vehicle vehicle = AddVehicle(1, 1, new uint[] { 11, 12 }, 13, 14, new uint[Defines.MAX_AMMO_TYPE]);
 
             mDepot.UpdateVehicleMountedItems();
 
